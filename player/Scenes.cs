@@ -7,6 +7,17 @@ public static class Scenes
 {
     static List<GameObject> objects;
     static Dictionary<string, GameObject> named;
+    static Dictionary<string, string> sameObject = new Dictionary<string, string>
+    {
+        { "vCamera", "vehicleCamera" },
+        { "vehicleControlsPanel", "vehicleControls" },
+        { "machineControlsPanel", "machineControls" },
+        { "liftControlsPanel", "machineControls" },
+        { "liftControls", "machineControls" },
+        { "parkingControls", "machineControls" },
+        { "machineCameraContainer", "machineCamera" },
+        { "liftCamera", "machineCamera" }
+    };
 
     public static List<GameObject> Build(int scene)
     {
@@ -47,7 +58,66 @@ public static class Scenes
         {
             general.levels[i] = Make("level" + (i + 1), null);
             general.levels[i].SetActive(false);
+            Level(general.levels[i], i + 1);
         }
+    }
+
+    // The one template that every level is built from, in place of the levels' own layouts.
+    static void Level(GameObject level, int number)
+    {
+        named = new Dictionary<string, GameObject>();
+        LevelsManager manager = Script<LevelsManager>("LevelsManager", level);
+        manager.levelTimer = 180;
+        manager.parking = number % 2 == 0;
+        manager.instructions = new[] { "Park the first car in its spot", "Park the second car in its spot" };
+        manager.vehicleControls.gameObject.AddComponent<VehicleButtons>();
+        manager.vehicleCamera.SetActive(false);
+        manager.machineCamera.SetActive(false);
+        GameObject carsFolder = Named("carsFolder", level);
+        manager.levelCars = new[] { Car("car1", carsFolder, 0), Car("car2", carsFolder, 5) };
+        manager.parkingColliders = new[] { Script<LevelCollider>("parkingCollider1", level).gameObject, Script<LevelCollider>("parkingCollider2", level).gameObject };
+        manager.parkingColliders[0].SetActive(false);
+        manager.parkingColliders[1].SetActive(false);
+
+        LiftControls lift = Script<LiftControls>("LiftControls", level);
+        lift.liftRod.transform.parent = lift.lift.transform;
+        lift.liftRod.AddComponent<Animation>().clips.AddRange(new[] { "MainLiftPark", "MainLiftRecieve" });
+        lift.liftHeights = Enumerable.Range(0, 6).Select(h => Make("liftHeight" + h, level).transform).ToArray();
+        for (int h = 0; h < 6; h++)
+        {
+            lift.liftHeights[h].position = new Vector3(0, -3 * h, 0);
+        }
+        lift.rotations = Enumerable.Range(0, 10).Select(r => r * 36f).ToArray();
+        lift.cameras = Enumerable.Range(0, 4).Select(c => Make("liftCamera" + c, lift.machineCameraContainer).AddComponent<Camera>()).ToArray();
+        for (int c = 1; c < 4; c++)
+        {
+            lift.cameras[c].gameObject.SetActive(false);
+        }
+
+        Script<LiftBaseCollider>("liftBase", level).enterMachineButton.enabled = false;
+        Script<LiftColliderScript>("liftCollider", level);
+        Script<LiftControlsActive>("liftControlsActive", level);
+        Script<NullParentCollider>("nullParentCollider", level).gameObject.SetActive(false);
+        Script<ParkingSpotCollider>("parkingSpot", level);
+        MachineOnOffScript machine = Script<MachineOnOffScript>("machineOnOff", level);
+        GameObject walker = Make("player", level);
+        walker.tag = "Player";
+        machine.tpcCamera.transform.parent = walker.transform;
+    }
+
+    // A car with its wheels, wheel colliders and tyres; its controller is off until its turn.
+    static GameObject Car(string name, GameObject carsFolder, float x)
+    {
+        Dictionary<string, GameObject> levelObjects = named;
+        GameObject o = Make(name, carsFolder);
+        named = new Dictionary<string, GameObject> { { name, o } };
+        CarController car = Script<CarController>(name, o);
+        named = levelObjects;
+        car.enabled = false;
+        o.tag = "Vehicle";
+        car.transform.position = new Vector3(x, 0, 0);
+        Make(name + "Tyres", o).tag = "VehicleTyres";
+        return o;
     }
 
     static GameObject Make(string name, GameObject parent)
@@ -61,9 +131,10 @@ public static class Scenes
         return o;
     }
 
-    // The object of that name already built, else a new one.
+    // The object of that name already built, else a new one; fields of several scripts name the same object.
     static GameObject Named(string name, GameObject parent)
     {
+        name = sameObject.GetValueOrDefault(name, name);
         if (!named.ContainsKey(name))
         {
             named[name] = Make(name, parent);
