@@ -82,16 +82,18 @@ public static class Scenes
         LiftControls lift = Script<LiftControls>("LiftControls", level);
         lift.liftRod.transform.parent = lift.lift.transform;
         lift.liftRod.AddComponent<Animation>().clips.AddRange(new[] { "MainLiftPark", "MainLiftRecieve" });
-        lift.liftHeights = Enumerable.Range(0, 6).Select(h => Make("liftHeight" + h, level).transform).ToArray();
+        lift.liftHeights = new Transform[6];
         for (int h = 0; h < 6; h++)
         {
+            lift.liftHeights[h] = Make("liftHeight" + h, level).transform;
             lift.liftHeights[h].position = new Vector3(0, -3 * h, 0);
         }
         lift.rotations = Enumerable.Range(0, 10).Select(r => r * 36f).ToArray();
-        lift.cameras = Enumerable.Range(0, 4).Select(c => Make("liftCamera" + c, lift.machineCameraContainer).AddComponent<Camera>()).ToArray();
-        for (int c = 1; c < 4; c++)
+        lift.cameras = new Camera[4];
+        for (int c = 0; c < 4; c++)
         {
-            lift.cameras[c].gameObject.SetActive(false);
+            lift.cameras[c] = Make("liftCamera" + c, lift.machineCameraContainer).AddComponent<Camera>();
+            lift.cameras[c].gameObject.SetActive(c == 0);
         }
 
         Script<LiftBaseCollider>("liftBase", level).enterMachineButton.enabled = false;
