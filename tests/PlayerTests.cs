@@ -31,7 +31,7 @@ public class PlayerTests
     const string toLevel2 = toLevel1 + "\ntap NextLevelButton\nwait 0.1";
 
     [Fact]
-    public void J1_MainMenuStartsTheAdsAndShowsTheLocks()
+    public void MainMenuStartsTheAdsAndShowsTheLocks()
     {
         string[] shown = Play("show");
         Assert.Contains("ad: StartApp splash", shown[0]);
@@ -42,7 +42,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J2_MenuPanelsOpenAndClose()
+    public void MenuPanelsOpenAndClose()
     {
         string[] shown = Play("tap PlayGameButton", "wait 1", "show", "tap BackToMainMenu", "wait 1", "show",
             "tap SettingsButton", "wait 1", "show", "tap SettingsCloseButton", "key escape", "wait 1", "show",
@@ -62,7 +62,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J3_SoundSliderAndQualityCarryIntoTheGame()
+    public void SoundSliderAndQualityCarryIntoTheGame()
     {
         string[] shown = Play("slide 0.3", "tap SetQualityLow", "show", "tap SetQualityMed", "show", "tap SetQualityHigh", toLevel1, "show");
         Assert.StartsWith("scene 0 timeScale 1 volume 0.3 quality 0", shown[1]);
@@ -71,7 +71,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J4_AddressesArePrinted()
+    public void AddressesArePrinted()
     {
         string printed = Play("tap MoreGamesButton", "tap RateUsButton", "tap PrivacyPolicyButton")[0];
         Assert.Contains("open https://play.google.com/store/apps/dev?id=DEVELOPER_ID", printed);
@@ -80,7 +80,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J5_LockedLevelDoesNothingAndLevel1Loads()
+    public void LockedLevelDoesNothingAndLevel1Loads()
     {
         string[] shown = Play("tap SelectLevel05", "tap SelectLevel02", "show", "tap SelectLevel01", "show");
         Assert.DoesNotContain("scene 1", shown[0]);
@@ -90,7 +90,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J6_LoadingScreenShowsAdsThenLoadsAfterFiveSeconds()
+    public void LoadingScreenShowsAdsThenLoadsAfterFiveSeconds()
     {
         string[] shown = Play("tap SelectLevel01", "wait 4.8", "show", "wait 0.4", "show");
         Assert.Contains("ad: AdMob native banner LOADING 640x320 TOP_CENTER\nad: AdMob interstitial", shown[0]);
@@ -99,7 +99,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J7_GameSwitchesOnTheChosenLevelAndRemovesTheBanner()
+    public void GameSwitchesOnTheChosenLevelAndRemovesTheBanner()
     {
         string[] shown = Play(toLevel1, "show");
         Assert.Contains("scene 2\nad: AdMob native banner LOADING removed", shown[0]);
@@ -109,7 +109,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J13_InGameButtons()
+    public void InGameButtons()
     {
         string[] shown = Play(toLevel1, "tap PauseGameButton", "wait 1", "show", "tap ResumeGameButton", "key escape", "wait 1", "show",
             "tap QuitGameNoButton", "tap RestartLevel", "tap NextLevelButton", "wait 0.1", "show", "tap MainMenuButton", "wait 6", "show", "tap QuitGameYes");
@@ -128,7 +128,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J14_CreditsPlayMusicAndReturnToTheMenu()
+    public void CreditsPlayMusicAndReturnToTheMenu()
     {
         string[] shown = Play("tap CreditsButton", "wait 0.1", "show", "key escape", "show", "tap CreditsButton", "wait 21", "show");
         Assert.Contains("AudioSource isPlaying=True", Line(shown[1], "Credits"));
@@ -156,7 +156,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J8_TimerCountsDownAndTimeOutIsGameOver()
+    public void TimerCountsDownAndTimeOutIsGameOver()
     {
         string[] shown = Play(toLevel1, "wait 1", "show", "wait 179", "show", "wait 2.1", "show", "wait 1", "show");
         Assert.Contains("text=02:58 ", Line(shown[1], "timerLabel"));
@@ -170,7 +170,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J9_ButtonsDriveTheCurrentCarAndACrashIsGameOver()
+    public void ButtonsDriveTheCurrentCarAndACrashIsGameOver()
     {
         string[] shown = Play(toLevel2, "tap AccelerationButtonDown", "tap RightButtonDown", "tap BrakeButtonDown", "wait 1", "show",
             "tap AccelerationButtonUp", "tap RightButtonUp", "tap BrakeButtonUp", "tap ReverseButtonDown", "wait 1", "show", "hit car1 car2", "wait 3", "show");
@@ -184,7 +184,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J10_ParkingBothCarsCompletesTheLevelAndUnlocksOnlyTheNext()
+    public void ParkingBothCarsCompletesTheLevelAndUnlocksOnlyTheNext()
     {
         string[] shown = Play(toLevel2, "enter parkingCollider1 car1", "wait 1", "show", "enter parkingCollider2 car2", "wait 3", "show",
             "tap MainMenuButton", "wait 6", "show", "tap SelectLevel02", "tap SelectLevel04", "tap SelectLevel03", "wait 6", "show");
@@ -204,7 +204,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J11_TheLiftCarriesTheCarAndHandsBackControl()
+    public void TheLiftCarriesTheCarAndHandsBackControl()
     {
         string[] shown = Play(toLevel2, "enter liftBase car1Tyres", "show", "tap EnterMachineButton", "tap DownButton", "tap ParkCar", "wait 2", "show",
             "tap RecieveCar", "tap UpButton", "enter nullParentCollider car1", "wait 1", "show", "hit liftCollider car1", "show", "enter parkingSpot car1Tyres", "show",
@@ -267,7 +267,7 @@ public class PlayerTests
     }
 
     [Fact]
-    public void J12_ThePlayerReachingTheMachineSwapsToItsCamera()
+    public void ThePlayerReachingTheMachineSwapsToItsCamera()
     {
         string[] shown = Play(toLevel2, "enter machineOnOff player", "wait 1", "show");
         Assert.Contains("value=1 ", Line(shown[1], "machineControls"));
