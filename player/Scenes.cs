@@ -54,7 +54,7 @@ public static class Scenes
         General general = Script<General>("General", null);
         general.mainPanel.value = 1;
         general.levels = new GameObject[10];
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < general.levels.Length; i++)
         {
             general.levels[i] = Make("level" + (i + 1), null);
             general.levels[i].SetActive(false);
@@ -83,14 +83,14 @@ public static class Scenes
         lift.liftRod.transform.parent = lift.lift.transform;
         lift.liftRod.AddComponent<Animation>().clips.AddRange(new[] { "MainLiftPark", "MainLiftRecieve" });
         lift.liftHeights = new Transform[6];
-        for (int h = 0; h < 6; h++)
+        for (int h = 0; h < lift.liftHeights.Length; h++)
         {
             lift.liftHeights[h] = Make("liftHeight" + h, level).transform;
             lift.liftHeights[h].position = new Vector3(0, -3 * h, 0);
         }
         lift.rotations = Enumerable.Range(0, 10).Select(r => r * 36f).ToArray();
         lift.cameras = new Camera[4];
-        for (int c = 0; c < 4; c++)
+        for (int c = 0; c < lift.cameras.Length; c++)
         {
             lift.cameras[c] = Make("liftCamera" + c, lift.machineCameraContainer).AddComponent<Camera>();
             lift.cameras[c].gameObject.SetActive(c == 0);
